@@ -1,7 +1,7 @@
 using Fennorio.Ua.Repo.Entities;
 using Fennorio.Ua.Repo.Lib;
 using Fennorio.Ua.Repo.Models;
-using Fennorio.Ua.Repo.Models.UaPermission;
+using static Fennorio.Ua.Repo.Models.UaPermission;
 using Fennorio.Ua.Resources;
 using Newtonsoft.Json;
 using System.Collections.Generic;

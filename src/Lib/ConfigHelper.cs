@@ -441,13 +441,9 @@ namespace Fennorio.Ua.Repo.Lib
                     }
                 }
 
-                /// <summary>
-                /// This class reads the same key as RestPathUsers, so setting that key overrides
-                /// both; the search default applies only when the key is absent.
-                /// </summary>
                 public class SearchUser
                 {
-                    const string Key = "Ua.Api.Rest.Path.Users";
+                    const string Key = "Ua.Api.Rest.Path.Search.Users";
                     const string DefaultValue = "/api/v3/users/search";
 
                     public static KeyValuePair<string, string> ToDisplay()
