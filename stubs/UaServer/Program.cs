@@ -38,6 +38,7 @@ public static class UaServer
             foreach (var (key, value) in from ?? new JsonObject())
                 if (key != "id" && key != "permissions") to[key] = value?.DeepClone();
         }
+        JsonArray Copies(IEnumerable<JsonObject> list) => new(list.Select(o => o.DeepClone()).ToArray());
         JsonArray Names(IEnumerable<JsonObject> list) => new(list.Select(g => g["name"]!.DeepClone()).ToArray());
         List<JsonObject> Grant(List<JsonObject> to, JsonObject? body)
         {
@@ -54,7 +55,7 @@ public static class UaServer
         JsonObject UserView(int id)
         {
             var user = (JsonObject)users[id].DeepClone();
-            user["permissions"] = new JsonArray(grants[id].Select(g => g.DeepClone()).ToArray());
+            user["permissions"] = Copies(grants[id]);
             return user;
         }
         JsonObject UserId(int id) => new() { ["user_id"] = id };
@@ -122,7 +123,7 @@ public static class UaServer
 
         // permissions, granted to users and packages
         app.MapPost("/api/v3/permissions", (JsonObject body) => Data(new JsonObject { ["permissions"] = Names(Grant(catalogue, body)) }));
-        app.MapGet("/api/v3/permissions", () => Data(new JsonArray(catalogue.Select(g => g.DeepClone()).ToArray())));
+        app.MapGet("/api/v3/permissions", () => Data(Copies(catalogue)));
         app.MapPost("/api/v3/users/{id:int}/permissions", (int id, JsonObject body) =>
         {
             if (!users.ContainsKey(id)) return NotFound();
@@ -130,7 +131,7 @@ public static class UaServer
             return Data(new JsonObject { ["user_id"] = id, ["permissions"] = Names(added) });
         });
         app.MapGet("/api/v3/users/{id:int}/permissions", (int id) =>
-            users.ContainsKey(id) ? Data(UserView(id)["permissions"]!.DeepClone()) : NotFound());
+            users.ContainsKey(id) ? Data(Copies(grants[id])) : NotFound());
         app.MapMethods("/api/v3/users/{userId:int}/grants/{grantId:int}/revoke", new[] { "PATCH" }, (int userId, int grantId) =>
         {
             var grant = grants.GetValueOrDefault(userId)?.FirstOrDefault(g => (int)g["id"]! == grantId);
@@ -145,7 +146,7 @@ public static class UaServer
             return Data(new JsonObject { ["package_id"] = id, ["permissions"] = Names(added) });
         });
         app.MapGet("/api/v3/packages/{id:int}/permissions", (int id) =>
-            packages.ContainsKey(id) ? Data(new JsonArray(packageGrants[id].Select(g => g.DeepClone()).ToArray())) : NotFound());
+            packages.ContainsKey(id) ? Data(Copies(packageGrants[id])) : NotFound());
 
         // packages
         app.MapPost("/api/v3/packages", (JsonObject body) =>
@@ -163,7 +164,7 @@ public static class UaServer
             packages[id]["updated_at"] = DateTime.UtcNow;
             return Data(new JsonObject { ["package_id"] = id });
         });
-        app.MapGet("/api/v3/packages", () => Data(new JsonArray(packages.Values.Select(p => p.DeepClone()).ToArray())));
+        app.MapGet("/api/v3/packages", () => Data(Copies(packages.Values)));
 
         // purchases
         app.MapPost("/api/v3/users/{id:int}/purchases", (int id, JsonObject body) =>
@@ -218,7 +219,7 @@ public static class UaServer
         {
             if (!licenses.ContainsKey(id)) return NotFound();
             var license = (JsonObject)licenses[id].DeepClone();
-            license["packages"] = new JsonArray(licensePackages[id].Select(p => packages[p].DeepClone()).ToArray());
+            license["packages"] = Copies(licensePackages[id].Select(p => packages[p]));
             license["available_units"] = AvailableUnits(id);
             return Data(license);
         });
