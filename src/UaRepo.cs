@@ -308,7 +308,7 @@ namespace Fennorio.Ua.Repo
             {
                 // Only KeyNotFoundException is caught here, so any other failure propagates to the
                 // caller.
-                return new Result<string> { Error = true, Message = string.Format(SR.UserNotFound_P1, purchase_id)
+                return new Result<string> { Error = true, Message = string.Format(SR.UserNotFound_P1, userId)
 
                 };
             }
@@ -328,8 +328,7 @@ namespace Fennorio.Ua.Repo
             }
             catch (KeyNotFoundException)
             {
-                // The not-found message is built from the grant id, not the user id.
-                return new Result<int> { Error = true, Message = string.Format(SR.UserNotFound_P1, grantId) };
+                return new Result<int> { Error = true, Message = string.Format(SR.UserNotFound_P1, userId) };
             }
             catch (Exception ex)
             {
