@@ -229,7 +229,7 @@ public static class UaServer
         {
             var ids = body["packages"]?.AsArray().Select(p => (int?)p?["package_id"] ?? 0).ToList() ?? new();
             if (!licenses.ContainsKey(id) || ids.Any(p => !packages.ContainsKey(p))) return NotFound();
-            licensePackages[id].AddRange(ids.Except(licensePackages[id]).Distinct());
+            licensePackages[id].AddRange(ids.Except(licensePackages[id]));
             return Data(new JsonObject { ["site_license_id"] = id, ["packages"] = new JsonArray(licensePackages[id].Select(p => (JsonNode)p).ToArray()) });
         });
         app.MapDelete("/api/v3/site_licenses/{id:int}/packages/{packageId:int}", (int id, int packageId) =>
