@@ -75,11 +75,10 @@ namespace Fennorio.Ua.Repo
                     Formatting.Indented,
                     new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore }
                 );
-                var httpHelper = new HttpHelper();
                 // The update is sent as PUT with the same body shape as create and returns the
                 // package id from the same result type.
                 UaPackageCreateUpdateResult uaPackageCreateUpdate =
-                    httpHelper.DoPut<UaPackageCreateUpdateResult>(apiCall, postBody);
+                    new HttpHelper().DoPut<UaPackageCreateUpdateResult>(apiCall, postBody);
                 return new Result<int>
                 {
                     Error = false,
@@ -115,9 +114,8 @@ namespace Fennorio.Ua.Repo
                 string postBody = JsonConvert.SerializeObject(body, Formatting.Indented,
                     new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore }
                 );
-                var httpHelper = new HttpHelper();
                 UaPermissionCreateResult uaPermissionCreate =
-                    httpHelper.DoPost<UaPermissionCreateResult>(apiCall, postBody);
+                    new HttpHelper().DoPost<UaPermissionCreateResult>(apiCall, postBody);
                 // The data holds the names of the permissions the server created, not the input
                 // objects.
                 return new Result<string[]>
@@ -154,9 +152,8 @@ namespace Fennorio.Ua.Repo
                 string postBody = JsonConvert.SerializeObject(body, Formatting.Indented,
                     new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore }
                 );
-                var httpHelper = new HttpHelper();
                 UaPackagePermissionCreateResult result =
-                    httpHelper.DoPost<UaPackagePermissionCreateResult>(apiCall, postBody);
+                    new HttpHelper().DoPost<UaPackagePermissionCreateResult>(apiCall, postBody);
                 // The returned id comes from the server response, not from the packageId argument.
                 return new Result<int>
                 {
