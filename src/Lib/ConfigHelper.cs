@@ -151,10 +151,6 @@ namespace Fennorio.Ua.Repo.Lib
 
                 public class DelimiterCharacter
                 {
-                    /// <summary>
-                    /// When the key is missing, the getter falls back to the literal "/", not
-                    /// DefaultValue, so changing DefaultValue has no effect here.
-                    /// </summary>
                     const string Key = "Ua.Api.Delimiter.Character";
                     const string DefaultValue = "/";
 
@@ -162,7 +158,7 @@ namespace Fennorio.Ua.Repo.Lib
                     {
                         return new KeyValuePair<string, string>(Key, Value);
                     }
-                    public static string Value { get { return GetSetting(Key, "/"); } private set { } }
+                    public static string Value { get { return GetSetting(Key, DefaultValue); } private set { } }
                 }
 
                 /// <summary>
@@ -548,32 +544,29 @@ namespace Fennorio.Ua.Repo.Lib
 
                 public class MergePrepare
                 {
-                    /// <summary>
-                    /// The key field here is lowercase key rather than Key; it works the same way.
-                    /// </summary>
-                    const string key = "Ua.Api.Rest.Path.MergePrepare";
+                    const string Key = "Ua.Api.Rest.Path.MergePrepare";
                     const string DefaultValue = "api/v3/merge/prepare";
 
                     public static KeyValuePair<string, string> ToDisplay()
                     {
-                        return new KeyValuePair<string, string>(key, Value);
+                        return new KeyValuePair<string, string>(Key, Value);
                     }
-                    public static string Value { get { return GetSetting(key, DefaultValue); } private set { } }
+                    public static string Value { get { return GetSetting(Key, DefaultValue); } private set { } }
                 }
 
                 public class MergeCommit
                 {
-                    const string key = "Ua.Api.Rest.Path.MergeCommit";
+                    const string Key = "Ua.Api.Rest.Path.MergeCommit";
                     const string DefaultValue = "api/v3/merge/run/{0}";
 
                     public static KeyValuePair<string, string> ToDisplay()
                     {
-                        return new KeyValuePair<string, string>(key, Value(-1));
+                        return new KeyValuePair<string, string>(Key, Value(-1));
                     }
                     /// <summary>
                     /// Example: 12 gives "api/v3/merge/run/12".
                     /// </summary>
-                    public static string Value(int merge_id) { return String.Format(GetSetting(key, DefaultValue), merge_id); }
+                    public static string Value(int merge_id) { return String.Format(GetSetting(Key, DefaultValue), merge_id); }
                 }
 
 				public class RestPathPasswordResetToken
