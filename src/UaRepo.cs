@@ -258,7 +258,7 @@ namespace Fennorio.Ua.Repo
         }
 
         /// <summary>
-        /// serach user
+        /// Search user
         /// </summary>
         public IResult<List<IUaUser>> SearchUserByName(string firstName, string lastName)
         {
@@ -398,7 +398,7 @@ namespace Fennorio.Ua.Repo
         /// </summary>
         /// <param name="mergeContacts">Source UA user to be merged and destination UA user</param>
         /// <returns>merge_id that is used in merge action</returns>
-        public IResult<string> mergePrepare(Models.Uamerge mergeContacts)
+        public IResult<string> mergePrepare(Uamerge mergeContacts)
         {
             // Step one of a merge: the merge_id returned here is the input to mergeCommit.
             string restPath = ConfigHelper.Ua.Api.MergePrepare.Value + ConfigHelper.Ua.Api.DelimiterCharacter.Value;
